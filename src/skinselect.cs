@@ -1,0 +1,9 @@
+/// <summary>
+/// Skin choices numbered from zero in order.
+/// </summary>
+public enum skinselect
+{
+	SkinA,
+	SkinB,
+	SkinC
+}
