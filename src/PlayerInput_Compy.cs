@@ -95,7 +95,7 @@ public class PlayerInput_Compy : MonoBehaviour {
                         string curAni = allCompy.getCurrentAnimatorState0(new string[] { "Comp|AttackA", "Comp|AttackB", "Comp|GroundAttack", "Comp|RunAttackA", "Comp|RunAttackB", "Comp|JumpAttack", "Comp|RunAttackA", "Comp|OnDinoAttack", "Comp|JumpLoopAttack" });
                         // With several targets in range, only the first one reached while the
                         // state is new takes damage; the rest are skipped until the state changes.
-                        if (currentAnimation != curAni) {
+                        if (curAni != null && currentAnimation != curAni) {
                             currentAnimation = curAni;
                             playerStats.Attack(enemy);
                         }

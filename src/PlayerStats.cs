@@ -44,6 +44,13 @@ public class PlayerStats : MonoBehaviour {
     }
 
     private void Update() {
+        // Clamping happens first, so growth and damage never see values out of range; values changed
+        // later in the frame can leave the range until the next frame.
+        health = Mathf.Clamp(health, 0, 100);
+        hunger = Mathf.Clamp(hunger, 0, 100);
+        stamina = Mathf.Clamp(stamina, 0, 100);
+        fullness = Mathf.Clamp(fullness, 0, 100);
+
         // Fullness 0 to 100 stretches the body; at 50 the scale is (0.575, 0.2625, 0.375).
         transform.localScale = new Vector3(
             Mathf.Lerp(0.25f, 0.9f, fullness / 100),
@@ -54,14 +61,7 @@ public class PlayerStats : MonoBehaviour {
         GetComponentInChildren<AllCompy>().anim.speed = Mathf.Lerp(1f, 0.1f, fullness / 100);
 
         // Damage peaks at mid fullness and falls back to 1 at both empty and full; at 50 it is 10.
-        attackDamage = Mathf.Lerp(1f, 10f, Mathf.Pow(Mathf.Sin(fullness / 100 * Mathf.PI), 2.4f));
-
-        // Clamping happens before the death check and digestion, so values changed later in the
-        // frame can leave the range until the next frame.
-        health = Mathf.Clamp(health, 0, 100);
-        hunger = Mathf.Clamp(hunger, 0, 100);
-        stamina = Mathf.Clamp(stamina, 0, 100);
-        fullness = Mathf.Clamp(fullness, 0, 100);
+        attackDamage = Mathf.Lerp(1f, 10f, Mathf.Pow(Mathf.Abs(Mathf.Sin(fullness / 100 * Mathf.PI)), 2.4f));
 
         if (health <= 0) {
             GetComponent<AllCompy>().animations.Die();
