@@ -116,7 +116,13 @@ public class GameScene {
         return Describe();
     }
 
-    public static string State(GameObject creature) => States.FirstOrDefault(s => creature.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(s));
+    /// <summary>
+    /// The creature's animation state, none before its first frame.
+    /// </summary>
+    public static string State(GameObject creature) {
+        AllCompy compy = creature.GetComponent<AllCompy>();
+        return compy.anim == null ? "" : compy.getCurrentAnimatorState0(States);
+    }
 
     public static IEnumerable<T> All<T>() => Engine.objects.Select(o => o.GetComponent<T>()).Where(c => c != null);
 

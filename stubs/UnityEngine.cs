@@ -23,6 +23,8 @@ namespace UnityEngine {
             Time.time = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
+            // Twice, so that no key was held the frame before either.
+            Input.Set(new string[0], new Dictionary<string, float>());
             Input.Set(new string[0], new Dictionary<string, float>());
             Cursor.visible = true;
             Cursor.lockState = CursorLockMode.None;
