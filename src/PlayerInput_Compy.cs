@@ -171,6 +171,8 @@ public class PlayerInput_Compy : MonoBehaviour {
                     // carcass disappears.
                     Destroy(enemy.gameObject, 2);
                     playerStats.Eat(go);
+                    // Untagged, the carcass drops out of the field of view and can't be eaten again.
+                    go.tag = "Untagged";
 
                     // Only one carcass is eaten per key press.
                     break;

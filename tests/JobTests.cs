@@ -78,6 +78,8 @@ public class JobTests {
         Assert.Single(scene.spawner.compies);
         Assert.Equal(10, scene.stats.fullness);
         Assert.Equal(stamina - 5, scene.stats.stamina, 3);
+        Run("", "E");
+        Assert.Equal("Comp|Chirp", PlayerState);
         Run(Wait(90));
         Assert.True(carcass != null);
         Run(Wait(20));
