@@ -37,7 +37,7 @@ public class Poop : MonoBehaviour {
 
             if (lifespanRemaining < lifespan/2) {
                 if (gas != null) {
-                    gas.gameObject.SetActive(true);
+                    gas.SetActive(true);
                 }
             }
         }
