@@ -13,14 +13,14 @@ public class CompySpawner : MonoBehaviour {
     private void Update() {
         bool valid = true;
         // Iterates a copy so destroyed entries can be removed from the list mid-loop.
-        foreach (BasicAI go in compies.ToArray()) {
+        foreach (BasicAI compy in compies.ToArray()) {
             // Unity's overloaded null check also catches compies whose objects were destroyed
             // elsewhere.
-            if (go == null) {
-                compies.Remove(go);
+            if (compy == null) {
+                compies.Remove(compy);
                 continue;
             }
-            if (Vector3.Distance(go.transform.position, transform.position) < 20) {
+            if (Vector3.Distance(compy.transform.position, transform.position) < 20) {
                 valid = false;
                 break;
             }
